@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy patrols until the player is first seen.
+/// </summary>
+public class LineOfSight : MonoBehaviour
+{
+    public bool patroling = false;
+    public bool chasing = false;
+    public GameObject playerOB;
+    public GameObject targetOn;
+    private Animator anim;
+
+    // Start is called before the first frame update
+    private void Start()
+    {
+        patroling = true;
+        anim = this.GetComponentInParent<Animator>();
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+    }
+
+    /// <summary>
+    /// Runs every physics step while a collider stays in the zone, so the sound replays each step
+    /// the player is seen.
+    /// </summary>
+    void OnTriggerStay(Collider other)
+    {
+        playerOB = other.gameObject;
+        if (other.CompareTag(Global.TAG_PLAYER))
+        {
+            patroling = false;
+            chasing = true;
+            AudioManager.instance.Play("Spotted");
+            targetOn.SetActive(true);
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        playerOB = other.gameObject;
+        if (other.CompareTag(Global.TAG_PLAYER))
+        {
+            patroling = true;
+            chasing = false;
+            targetOn.SetActive(false);
+        }
+    }
+}
