@@ -47,9 +47,11 @@ public class GameManager : MonoBehaviour {
 
     private void OnEnable() {
         RouterInfected.RouterInfect += AddInfectedRouter;
+        PlayerRouter.RouterInfect += AddInfectedRouter;
     }
 
     private void OnDisable() {
         RouterInfected.RouterInfect -= AddInfectedRouter;
+        PlayerRouter.RouterInfect -= AddInfectedRouter;
     }
 }

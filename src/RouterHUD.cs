@@ -23,9 +23,11 @@ public class RouterHUD : MonoBehaviour {
 
     private void OnEnable() {
         PlayerRouter.RouterInfect += SetRouterHUD;
+        RouterInfected.RouterInfect += SetRouterHUD;
     }
 
     private void OnDisable() {
         PlayerRouter.RouterInfect -= SetRouterHUD;
+        RouterInfected.RouterInfect -= SetRouterHUD;
     }
 }
