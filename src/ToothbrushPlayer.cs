@@ -19,12 +19,11 @@ public class ToothbrushPlayer : InteractableObject
             isCameraTransSet = true;
         }
 
-        // The vibration coroutine is never started here, so this flag stays false and every press
-        // launches and drains 20.
         if (!isVibrationRoutineRunning)
         {
             rb.AddForce((cameraTrans.forward + cameraTrans.up) * forwardForce, ForceMode.VelocityChange);
             battery.UpdateBatteryStatus(20);
+            StartCoroutine(StartVibration(anim));
         }
     }
 
