@@ -33,10 +33,7 @@ namespace UnityEngine {
         /// </summary>
         public static void Reset() {
             foreach (GameObject root in objects.Where(o => o.transform.parent == null).ToList()) {
-                if (root.activeSelf) {
-                    root.Activate(false);
-                }
-                root.MarkDestroyed();
+                Remove(root);
             }
             objects.Clear();
             doomed.Clear();
@@ -74,8 +71,12 @@ namespace UnityEngine {
             doomed.Clear();
         }
 
+        private static List<T> Active<T>() where T : Component {
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
+        }
+
         private static List<T> Live<T>() where T : Behaviour {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).Where(b => b.enabled).ToList();
+            return Active<T>().Where(b => b.enabled).ToList();
         }
 
         private static void Call(string message) {
@@ -122,7 +123,7 @@ namespace UnityEngine {
         /// OnTriggerEnter or OnTriggerStay, and a pair that stopped overlapping gets OnTriggerExit.
         /// </summary>
         private static void Simulate(float deltaTime) {
-            foreach (Rigidbody body in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody>()).ToList()) {
+            foreach (Rigidbody body in Active<Rigidbody>()) {
                 body.velocity = body.velocity + new Vector3(0, -9.81f * deltaTime, 0);
                 Vector3 next = body.transform.position + body.velocity * deltaTime;
                 if (next.y <= 0) {
@@ -156,11 +157,13 @@ namespace UnityEngine {
         }
 
         private static void Touch(Collider a, Collider b, string message) {
-            foreach (MonoBehaviour script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) {
-                script.Send(message, b);
-            }
-            foreach (MonoBehaviour script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) {
-                script.Send(message, a);
+            Tell(a, b, message);
+            Tell(b, a, message);
+        }
+
+        private static void Tell(Collider self, Collider other, string message) {
+            foreach (MonoBehaviour script in self.gameObject.components.OfType<MonoBehaviour>().ToList()) {
+                script.Send(message, other);
             }
         }
     }
