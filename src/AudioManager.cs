@@ -44,7 +44,7 @@ public class AudioManager : MonoBehaviour {
         if (instance != null) {
             return instance;
         }
-        instance = new AudioManager();
+        instance = new GameObject("AudioManager").AddComponent<AudioManager>();
         return instance;
     }
 }

@@ -18,10 +18,11 @@ public class GameManager : MonoBehaviour {
 
     void Update() {
         if (isGameRunning) {
-            // Build index 2 is loaded once three routers are infected. The check repeats each
-            // frame while the count stays at 3.
+            // Build index 2 is loaded once three routers are infected; the count then starts over,
+            // so it is loaded only once.
             if (routerInfectedAmount == 3) {
                 SceneManager.LoadScene(2);
+                routerInfectedAmount = 0;
             }
         }
         else {

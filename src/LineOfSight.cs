@@ -24,26 +24,29 @@ public class LineOfSight : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs every physics step while a collider stays in the zone, so the sound replays each step
-    /// the player is seen.
+    /// Runs every physics step while a collider stays in the zone; the sound plays once, when the
+    /// chase starts.
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        playerOB = other.gameObject;
         if (other.CompareTag(Global.TAG_PLAYER))
         {
+            playerOB = other.gameObject;
             patroling = false;
+            if (!chasing)
+            {
+                AudioManager.instance.Play("Spotted");
+            }
             chasing = true;
-            AudioManager.instance.Play("Spotted");
             targetOn.SetActive(true);
         }
     }
 
     void OnTriggerExit(Collider other)
     {
-        playerOB = other.gameObject;
         if (other.CompareTag(Global.TAG_PLAYER))
         {
+            playerOB = other.gameObject;
             patroling = true;
             chasing = false;
             targetOn.SetActive(false);

@@ -43,8 +43,8 @@ public class SwitchObject : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Any accessible exit clears the slot, even one from a device other than the one held.
-        if(other.CompareTag(Global.TAG_ACCESSABLE) && hasObject)
+        // Only the held device's exit clears the slot.
+        if(other.CompareTag(Global.TAG_ACCESSABLE) && hasObject && other.gameObject == accessableObject)
         {
             hasObject = false;
 

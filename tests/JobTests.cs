@@ -74,7 +74,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void ReachHoldsOnlyTheFirstDeviceAndLetsGoOnAnyAccessibleExit() {
+    public void ReachHoldsOnlyTheFirstDeviceUntilItLeaves() {
         scene.Step("fire");
         Assert.Equal("Blender", scene.Host().name);
         Assert.Equal(Global.TAG_PLAYER, Device("Blender").tag);
@@ -89,6 +89,9 @@ public class JobTests {
         Assert.Equal(0, car.color);
 
         Device("Car").transform.position = new Vector3(0, 0, 6);
+        scene.Step("");
+        Assert.Equal(1, fridge.color);
+        Device("Fridge").transform.position = new Vector3(0, 0, 8.6f);
         scene.Step("fire");
         Assert.Equal(2, fridge.color);
         Assert.Equal("Blender", scene.Host().name);
@@ -186,8 +189,11 @@ public class JobTests {
 
         scene.Step("fire");
         Assert.Equal("Router Infected: 3 / 3", scene.routerText.text);
+        Said();
         scene.Step("");
+        Engine.Frame(Scene.FrameTime);
         Assert.Equal(2, Engine.loadedScene);
+        Assert.Single(Regex.Matches(Said(), "load scene 2"));
     }
 
     [Fact]
@@ -240,12 +246,12 @@ public class JobTests {
         for (int frame = 0; frame < 30 && !scene.lineOfSight.chasing; frame++) {
             scene.Step("");
         }
-        Assert.StartsWith("sound Spotted ", Said());
         Assert.True(scene.lineOfSight.targetOn.activeSelf);
 
         Vector3 from = enemy.position;
         scene.Step("");
         Assert.Equal(4.5f / 30, Vector3.Distance(from, enemy.position), 1e-3f);
+        Assert.Single(Regex.Matches(Said(), "sound Spotted "));
         scene.Step("60");
         Assert.True(Engine.hasQuit);
         Assert.True(Vector3.Distance(enemy.position, scene.Host().transform.position) < 1);
@@ -266,6 +272,10 @@ public class JobTests {
         scene.Host().transform.position = new Vector3(-13, 0, 0);
         scene.Step("2");
         Assert.True(scene.lineOfSight.chasing);
+        Device("Car").transform.position = enemy.position + new Vector3(-2, 0, 0);
+        float away = Vector3.Distance(enemy.position, scene.Host().transform.position);
+        scene.Step("3");
+        Assert.Equal(away - 0.45f, Vector3.Distance(enemy.position, scene.Host().transform.position), 1e-3f);
         scene.Host().transform.position = Vector3.zero;
         scene.Step("");
         Assert.True(scene.lineOfSight.patroling);
