@@ -20,7 +20,7 @@ public class GameManager : MonoBehaviour {
         if (isGameRunning) {
             // Build index 2 is loaded once three routers are infected; the count then starts over,
             // so it is loaded only once.
-            if (routerInfectedAmount == 3) {
+            if (routerInfectedAmount == maxRouter) {
                 SceneManager.LoadScene(2);
                 routerInfectedAmount = 0;
             }
