@@ -17,6 +17,6 @@ public class RotationEnemy : MonoBehaviour
 
     void Update()
     {
-        enemy.transform.Rotate(new Vector3(0f, 1f, 0f), 0.7f);
+        enemy.transform.Rotate(Vector3.up, 0.7f);
     }
 }
